@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class HA_GameManager : MonoBehaviour {
+
+	public void  Start (){
+	
+	}
+
+	public void  Update (){
+		
+
+		}
+	
+	
+	}
