@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class Hint : MonoBehaviour {
+
+	public void PointOut (){
+		gameObject.SetActive(true);
+		}
+	}

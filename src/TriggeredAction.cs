@@ -1,0 +1,5 @@
+public enum TriggeredAction {
+	Game_PreStart,
+	Game_Paused,
+	Hint_Activated
+	}
