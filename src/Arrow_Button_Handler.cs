@@ -39,7 +39,7 @@ public class Arrow_Button_Handler : MonoBehaviour {
 			thisTransform.localScale = new Vector3(thisTransform.localScale.x, thisTransform.localScale.x, thisTransform.localScale.z);
 			}
 		
-		thisTransform.localScale = thisTransform.localScale = initScale;
+		thisTransform.localScale = initScale;
 		curentlyAnimating = false;
 		}
 	
@@ -135,7 +135,7 @@ public class Arrow_Button_Handler : MonoBehaviour {
 			thisTransform.localScale = new Vector3(thisTransform.localScale.x, thisTransform.localScale.x, thisTransform.localScale.z);
 			}
 		
-		thisTransform.localScale = thisTransform.localScale = initScale;
+		thisTransform.localScale = initScale;
 		}
 	
 	}

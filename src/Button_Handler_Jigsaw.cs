@@ -75,6 +75,6 @@ public class Button_Handler_Jigsaw : MonoBehaviour {
 			thisTransform.localScale = new Vector3(thisTransform.localScale.x, thisTransform.localScale.x, thisTransform.localScale.z);
 			}
 		
-		thisTransform.localScale = thisTransform.localScale = initScale;
+		thisTransform.localScale = initScale;
 		}
 }

@@ -193,7 +193,7 @@ public class Button_Handler_Mivolio : MonoBehaviour {
 				}
 			}
 		
-		thisTransform.localScale = thisTransform.localScale = initScale;
+		thisTransform.localScale = initScale;
 		}
 	
 	}
